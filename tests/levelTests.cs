@@ -1,0 +1,48 @@
+using UnityEngine;
+using Xunit;
+
+// The example's levels: the title's start, a tap reaching a block, a drag turning the view.
+public class levelTests
+{
+	[Fact]
+	public void titleSpawnsManagersAndReportsTheSavedBests()
+	{
+		using (play p = new play()) {
+			p.start("WordsTitle", "bestWordEverScore=45", "highPercentClear=85", "highScoreClear=1234", "highScorePanic=900");
+			string shown = p.run("show");
+			Assert.NotNull(GameObject.Find("GameManager").GetComponent<GameManager>());
+			Assert.NotNull(GameObject.Find("AudioManager").GetComponent<AudioManager>());
+			Assert.Contains("reported 45 to LB_BESTWORDEVER", shown);
+			Assert.Contains("reported 85012 to LB_CLEARPERCENT", shown);
+			Assert.Contains("reported 900 to LB_PANICSCORE", shown);
+		}
+	}
+
+	[Fact]
+	public void tapOnABlockReachesItThroughTheTouchManager()
+	{
+		using (play p = new play()) {
+			p.start("WordsChillLoad", "saveStringChill=" + play.board('0', 10, "0 9 -3 b"), "resumeChillScore=1");
+			p.run("tap buttonResume", "wait 1", "tap 0 9 -3");
+			Assert.Equal("B", play.text("guiMain/guiWord"));
+		}
+	}
+
+	[Fact]
+	public void dragTurnsTheViewAndHoldsTheTilt()
+	{
+		using (play p = new play()) {
+			p.start("WordsChill");
+			Transform rig = GameObject.Find("cameraParent").transform;
+			p.run("wait 3", "drag 100 0");
+			float turned = rig.eulerAngles.y;
+			Assert.InRange(turned, 1f, 359f);
+			p.run("wait 1");
+			Assert.NotEqual(turned, rig.eulerAngles.y);
+			p.run("drag 0 2000");
+			Assert.Equal(353f, rig.eulerAngles.x, 2);
+			p.run("drag 0 -2000");
+			Assert.Equal(30f, rig.eulerAngles.x, 2);
+		}
+	}
+}
