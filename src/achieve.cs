@@ -48,6 +48,10 @@ public class achieve : MonoBehaviour {
 	}
 	
 	public void showAchievement(int achieveNumm) {
+		achievementQueue.Add(achieveNumm);
+		if(achievementQueue.Count == 1) {
+			StartCoroutine(FadeAchievement(achieveNumm));
+		}
 	}
 	
 	/// <summary>
