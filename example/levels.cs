@@ -280,6 +280,10 @@ public static class levels {
 		GameObject ground = button("floor", null, new Vector3(0, -.5f, 0), new Vector3(30, 1, 30), 11);
 		ground.tag = "floor";
 		ground.AddComponent<floor>();
+		// The walls: a backdrop 40 out on four sides, where a tap that misses the board lands.
+		foreach (Vector3 side in new Vector3[] { Vector3.forward, Vector3.back, Vector3.left, Vector3.right }) {
+			button("walls", null, side * 40, new Vector3(80, 200, 80) - Vector3.Scale(side, side) * 79, 11).AddComponent<walls>();
+		}
 		GameObject turn = obj("rotateParent", null, Vector3.zero);
 		turn.tag = "rotateParent";
 		turn.transform.eulerAngles = new Vector3(0, 180, 0);
