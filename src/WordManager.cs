@@ -529,7 +529,7 @@ public class WordManager : MonoBehaviour
 				{
 					// A valid word withdraws any pending or visible surrender offer. Panic mode
 					// never schedules one.
-					this.stopSurrender();
+					this.hideSurrender();
 				}
 				this.guiWord.guiText.text = string.Empty;
 				// The dictionary's returned text is shown and recorded rather than the typed word.
