@@ -23,14 +23,17 @@ namespace UnityEngine
 
 	public class BoxCollider : Collider
 	{
-		public Vector3 size = Vector3.one, center = Vector3.zero;
+		Vector3 boxSize = Vector3.one, boxCenter = Vector3.zero;
 		int measured = -1;
+		public Vector3 size { get { return boxSize; } set { boxSize = value; measured = -1; } }
+		public Vector3 center { get { return boxCenter; } set { boxCenter = value; measured = -1; } }
 		Vector3 lo, hi;
 
 		// The world box: the eight corners of the local box, placed by the transform.
 		internal override bool Box(out Vector3 min, out Vector3 max)
 		{
-			if (measured != Transform.version) {
+			int version = transform.version;
+			if (measured != version) {
 				lo = new Vector3(float.MaxValue, float.MaxValue, float.MaxValue);
 				hi = -lo;
 				for (int i = 0; i < 8; i++) {
@@ -39,7 +42,7 @@ namespace UnityEngine
 					lo = new Vector3(Math.Min(lo.x, w.x), Math.Min(lo.y, w.y), Math.Min(lo.z, w.z));
 					hi = new Vector3(Math.Max(hi.x, w.x), Math.Max(hi.y, w.y), Math.Max(hi.z, w.z));
 				}
-				measured = Transform.version;
+				measured = version;
 			}
 			min = lo;
 			max = hi;

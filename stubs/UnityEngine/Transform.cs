@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine's Transform: a position, rotation and scale relative to the parent,
 // the world values they give, and the children.
+using System;
 using System.Collections;
 using System.Collections.Generic;
 
@@ -12,12 +13,15 @@ namespace UnityEngine
 		Transform parentT;
 		internal List<Transform> children = new List<Transform>();
 
-		// Bumped by every change, so that colliders know when to measure their boxes again.
-		internal static int version;
+		// Every change takes a new number, so the highest along the parents tells a collider
+		// whether its world box has moved since it was measured.
+		static int changes;
+		int changed;
+		internal int version { get { return parentT == null ? changed : Math.Max(changed, parentT.version); } }
 
-		public Vector3 localPosition { get { return localPos; } set { localPos = value; version++; } }
-		public Quaternion localRotation { get { return localRot; } set { localRot = value; version++; } }
-		public Vector3 localScale { get { return scale; } set { scale = value; version++; } }
+		public Vector3 localPosition { get { return localPos; } set { localPos = value; changed = ++changes; } }
+		public Quaternion localRotation { get { return localRot; } set { localRot = value; changed = ++changes; } }
+		public Vector3 localScale { get { return scale; } set { scale = value; changed = ++changes; } }
 
 		public Transform parent
 		{
