@@ -556,8 +556,8 @@ public class WordManager : MonoBehaviour
 					}
 					this.totalScore += this.collateralPoints + this.growingPoints * this.growingWord.Length;
 					this.guiScore.guiText.text = this.totalScore.ToString() + " pts";
-					// Only the points label is updated here. The percent label is kept in step by
-					// highScores, which reads the on-screen percentage.
+					// Only the points label is updated here. The percent label is set by floor's
+					// recount once the blocks are destroyed, which then runs highScores again.
 					this.guiEndYourScoreSmall.guiText.text = "(" + this.totalScore.ToString() + " pts)";
 					this.highScores();
 				}

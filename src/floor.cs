@@ -440,6 +440,7 @@ public class floor : MonoBehaviour {
          
          guiPercentage.guiText.text = blockCount.ToString();
          guiEndYourScoreScore.guiText.text = blockCount.ToString() + "%";
+         WordManager.instance.highScores();
          
          if (forFalling) {
             tagBottomLevel(addBlocks);
