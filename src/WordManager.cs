@@ -785,7 +785,10 @@ public class WordManager : MonoBehaviour
 	/// </summary>
 	private void startHighScore()
 	{
-		this.PHS.colorStep = 0;
+		if (!this.newHighScore)
+		{
+			this.PHS.colorStep = 0;
+		}
 		this.newHighScore = true;
 	}
 
