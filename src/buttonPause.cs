@@ -160,6 +160,7 @@ public class buttonPause : MonoBehaviour {
 				menuParent.transform.localPosition 	= menuParentEndPos;
 				menuGui.transform.position		= menuGuiEndPos;
 				menuPos				= 0;	
+				collider.enabled		= false;
 					
 				//pause game
 			

@@ -1,0 +1,72 @@
+using UnityEngine;
+using Xunit;
+
+// The title's mode buttons, the pause menu and end screen, and the tutorial, as a player taps them.
+public class menuTests
+{
+	static float menuAt { get { return GameObject.FindWithTag("menuParent").transform.localPosition.x; } }
+
+	[Fact]
+	public void firstStartOffersTheTutorialThenModesLoadTheirLevelOrSavedRun()
+	{
+		using (play p = new play()) {
+			p.start("WordsTitle");
+			Assert.Contains("guiMenuHighScore: First time playing?", p.run("tap buttonChill", "wait 1", "show"));
+			Assert.Equal(0, GameManager.instance.playTutorial);
+			p.run("tap buttonSkip", "wait 4");
+			Assert.Equal("WordsChill", Application.loadedLevelName);
+		}
+		using (play p = new play()) {
+			p.start("WordsTitle", "playTutorial=0", "resumePanicScore=5", "saveStringPanic=" + play.board('0', 3));
+			string shown = p.run("tap buttonPanic", "wait 0.2", "show");
+			Assert.Contains("loadingLine1: Panic Mode", shown);
+			Assert.Contains("loadingLine4: them reach the top!", shown);
+			Assert.Equal(-8f, GameObject.Find("loadingParent/loadingBarProgress").transform.localPosition.x);
+			p.run("wait 0.9");
+			Assert.Equal(-6f, GameObject.Find("loadingParent/loadingBarProgress").transform.localPosition.x);
+			p.run("wait 2");
+			Assert.Equal("WordsPanicLoad", Application.loadedLevelName);
+			p.start("WordsTitle");
+			p.run("tap buttonClear", "wait 3");
+			Assert.Equal("WordsClear", Application.loadedLevelName);
+		}
+	}
+
+	[Fact]
+	public void pauseResumeSurrenderAndContinueBackToTheTitle()
+	{
+		using (play p = new play()) {
+			p.start("WordsPanic", "playTutorial=0", "resumePanicScore=7", "resumePanicWordCount=2", "bestWordPanic=ZAX", "bestWordPanicScore=50", "highScorePanic=100");
+			p.run("tap pauseButton", "wait 0.1");
+			Assert.Equal(1.5f, Time.timeScale);
+			Assert.Contains("guiMenuBestWordWord: ZAX", p.run("wait 1", "show"));
+			Assert.Equal(0f, Time.timeScale);
+			p.run("tap buttonResume");
+			Assert.Equal(1.5f, Time.timeScale);
+			p.run("wait 1");
+			Assert.Equal(-10f, menuAt);
+			Assert.Contains("guiEndContinue: Continue", p.run("tap pauseButton", "wait 1", "tap buttonSurrender", "wait 1", "show"));
+			Assert.Equal(20f, menuAt);
+			p.run("tap pauseButton", "wait 1");
+			Assert.Equal(20f, menuAt);
+			string shown = p.run("tap buttonContinue", "wait 0.5", "show");
+			Assert.Contains("loadingLine1: Play ", shown);
+			Assert.Contains("loading: Loading...", shown);
+			Assert.Equal(0, PlayerPrefs.GetInt("resumePanicScore"));
+			Assert.Equal(0, PlayerPrefs.GetInt("resumePanicWordCount"));
+			Assert.Equal("NONE", PlayerPrefs.GetString("bestWordPanic"));
+			Assert.Equal(100, PlayerPrefs.GetInt("highScorePanic"));
+			p.run("wait 4");
+			Assert.Equal("WordsTitle", Application.loadedLevelName);
+		}
+		// Near the end of a Chill run the surrender offer comes up; its button ends the game.
+		using (play p = new play()) {
+			p.start("WordsChillLoad", "playTutorial=0", "resumeChillScore=1", "resumeChillPercent=95", "saveStringChill=" + play.board('_', 0, "-1 0 -3 b", "0 0 -3 o", "1 0 -3 x", "3 0 3 0"));
+			p.run("tap buttonResume", "wait 1", "tap -1 0 -3", "tap 0 0 -3", "tap 1 0 -3", "tap 1 0 -3", "wait 11.5");
+			Assert.Equal(0f, GameObject.Find("cameraParent/surrenderParent").transform.localPosition.x);
+			p.run("tap surrenderYes", "wait 1");
+			Assert.Equal(20f, menuAt);
+			Assert.False(GameObject.Find("pauseButton").collider.enabled);
+		}
+	}
+}
