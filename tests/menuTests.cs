@@ -69,4 +69,45 @@ public class menuTests
 			Assert.False(GameObject.Find("pauseButton").collider.enabled);
 		}
 	}
+
+	// The tutorial board's words in order (README), each tapped with its last letter twice.
+	static readonly string[][] lessons = {
+		new string[] { "-2 6 -3", "-1 6 -3", "0 6 -3" }, new string[] { "0 2 -3", "1 3 -3", "2 4 -3" },
+		new string[] { "-3 9 -3", "-2 9 -3", "-1 9 -3", "0 9 -3", "1 9 -3", "2 9 -3" },
+		new string[] { "-2 3 -3", "-2 2 -3", "-2 1 -3", "-1 1 -3", "0 1 -3", "1 1 -3" },
+		new string[] { "0 7 -2", "0 6 -2", "0 5 -2" }, new string[] { "-2 7 -2", "-2 6 -2", "-2 5 -2" },
+		new string[] { "2 5 -2", "2 4 -2", "2 3 -2" }, new string[] { "2 1 -2" }
+	};
+
+	[Fact]
+	public void tutorialTextsFollowThePercentToTheEndPanelThenTheChosenMode()
+	{
+		using (play p = new play()) {
+			p.start("WordsTitle");
+			p.run("tap buttonPanic", "wait 1", "tap buttonTutorial", "wait 4");
+			Assert.Equal("WordsTutorial", Application.loadedLevelName);
+			Transform rig = GameObject.Find("cameraParent").transform;
+			string texts = "";
+			for (int step = 0; step < lessons.Length; step++) {
+				string[] word = lessons[step];
+				texts += play.text("menuGui/guiTutorial1") + "|" + play.text("menuGui/guiTutorial5") + "|";
+				if (step < 2) {
+					p.run("drag 100 0", "wait 1");
+					Assert.Equal(0f, rig.eulerAngles.y);
+				}
+				foreach (string cell in word) p.run("tap " + cell);
+				p.run("tap " + word[word.Length - 1], "wait 5");
+			}
+			Assert.Equal("Tap letters in sequence to find|\"BOX\"|Words destroy adjacent|\"BOX\"|Rotate the board by swiping.|\"LETTER\"|"
+				+ "Words can also be played around|\"LETTER\"|Letters can be played as long|\"BOX\"|Play special letters to destroy|\"BOX\"|"
+				+ "Use wildcards to make words.|\"BOX\"|Powerups can help in different|\"BOOM\"|", texts);
+			Assert.Equal("28", play.text("guiMain/guiPercentage"));
+			Assert.Equal(-20f, menuAt);
+			Assert.Contains("guiTutContinue: Continue", p.run("show"));
+			p.run("drag 100 0");
+			Assert.NotEqual(0f, rig.eulerAngles.y);
+			p.run("tap buttonPlay", "wait 3");
+			Assert.Equal("WordsPanic", Application.loadedLevelName);
+		}
+	}
 }
