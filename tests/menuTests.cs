@@ -26,6 +26,8 @@ public class menuTests
 			Assert.Equal(-6f, GameObject.Find("loadingParent/loadingBarProgress").transform.localPosition.x);
 			p.run("wait 2");
 			Assert.Equal("WordsPanicLoad", Application.loadedLevelName);
+			Assert.Equal(0f, Time.timeScale);
+			Assert.Equal(0f, menuAt);
 			p.start("WordsTitle");
 			p.run("tap buttonClear", "wait 3");
 			Assert.Equal("WordsClear", Application.loadedLevelName);
