@@ -34,7 +34,6 @@ namespace UnityEngine
 	public class MeshFilter : Component
 	{
 		Mesh shared, own;
-		public Mesh sharedMesh { get { return shared; } set { shared = value; own = null; } }
 		// The first read makes this object's own copy of the shared mesh.
 		public Mesh mesh
 		{
@@ -105,9 +104,8 @@ namespace UnityEngine
 	public class Animation : Behaviour
 	{
 		public bool isPlaying { get; private set; }
-		public float time;
-		public bool Play() { isPlaying = true; time = 0f; return true; }
-		public void Rewind() { time = 0f; }
+		public bool Play() { isPlaying = true; return true; }
+		public void Rewind() { }
 	}
 
 	public class ParticleEmitter : Component

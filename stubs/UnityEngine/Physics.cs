@@ -55,7 +55,7 @@ namespace UnityEngine
 		public bool isKinematic, useGravity = true;
 		public RigidbodyConstraints constraints;
 		public float angularDrag = 0.05f;
-		public Vector3 velocity, angularVelocity;
+		internal Vector3 velocity, angularVelocity;
 
 		// As a force over one 0.02 s physics step, on a unit inertia.
 		public void AddTorque(float x, float y, float z) { angularVelocity = angularVelocity + new Vector3(x, y, z) * 0.02f; }
@@ -72,7 +72,7 @@ namespace UnityEngine
 
 	public static class Physics
 	{
-		public static Vector3 gravity = new Vector3(0, -9.81f, 0);
+		static readonly Vector3 gravity = new Vector3(0, -9.81f, 0);
 		const float skin = 1e-4f;
 
 		static IEnumerable<Collider> Colliders(int layerMask)

@@ -87,13 +87,12 @@ namespace UnityEngine
 		public static void LogError(object message) { Engine.Write("Error: " + message); }
 	}
 
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase { Began, Moved, Stationary, Ended }
 
 	public struct Touch
 	{
 		public TouchPhase phase;
 		public Vector2 position;
-		public int fingerId;
 	}
 
 	public static class Input
