@@ -210,6 +210,7 @@ namespace UnityEngine
 		internal string name;
 		internal IEnumerator routine;
 		internal bool done;
+		internal int frame;
 	}
 
 	public sealed class WaitForSeconds : YieldInstruction
