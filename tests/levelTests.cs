@@ -32,6 +32,13 @@ public class levelTests
 	public void dragTurnsTheViewAndHoldsTheTilt()
 	{
 		using (play p = new play()) {
+			// On the title a drag that starts on a mode button takes its highlight off and loads nothing.
+			p.start("WordsTitle");
+			titleButtons panic = GameObject.Find("buttonPanic").GetComponent<titleButtons>();
+			p.run("drag 100 0", "wait 1");
+			Assert.Same(panic.blockMaterial, GameObject.Find("buttonPanic/block").renderer.sharedMaterial);
+			Assert.Equal("WordsTitle", Application.loadedLevelName);
+
 			p.start("WordsChill");
 			Transform rig = GameObject.Find("cameraParent").transform;
 			p.run("wait 3", "drag 100 0");
