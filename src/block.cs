@@ -1348,10 +1348,11 @@ public class block : MonoBehaviour {
 		ParticleManager.hideParticles();
 
 		splodePos = transform.position;
-		// Moves this block far off the board instead of destroying it, so the coroutine keeps
-		// running while the block no longer shows up in physics queries. It is destroyed in
-		// waitForFall.
+		// Moves this block far off the board and out of blockParent instead of destroying it, so
+		// the coroutine keeps running while the block no longer shows up in physics queries or in
+		// the block count. It is destroyed in waitForFall.
 		transform.position = new Vector3(52f, 0f, 0f);
+		transform.parent = null;
 		
 		// A finished word tile explodes in the yellow word colour, and any other block in its own
 		// type colour.

@@ -63,7 +63,7 @@ public class menuTests
 		}
 		// Near the end of a Chill run the surrender offer comes up; its button ends the game.
 		using (play p = new play()) {
-			p.start("WordsChillLoad", "playTutorial=0", "resumeChillScore=1", "resumeChillPercent=95", "saveStringChill=" + play.board('_', 0, "-1 0 -3 b", "0 0 -3 o", "1 0 -3 x", "3 0 3 0"));
+			p.start("WordsChillLoad", "playTutorial=0", "resumeChillScore=1", "resumeChillPercent=95", "saveStringChill=" + play.board('_', 0, "-1 0 -3 b", "0 0 -3 o", "1 0 -3 x", "3 0 3 0", "3 0 2 0"));
 			p.run("tap buttonResume", "wait 1", "tap -1 0 -3", "tap 0 0 -3", "tap 1 0 -3", "tap 1 0 -3", "wait 11.5");
 			Assert.Equal(0f, GameObject.Find("cameraParent/surrenderParent").transform.localPosition.x);
 			p.run("tap surrenderYes", "wait 1");
@@ -103,7 +103,7 @@ public class menuTests
 			Assert.Equal("Tap letters in sequence to find|\"BOX\"|Words destroy adjacent|\"BOX\"|Rotate the board by swiping.|\"LETTER\"|"
 				+ "Words can also be played around|\"LETTER\"|Letters can be played as long|\"BOX\"|Play special letters to destroy|\"BOX\"|"
 				+ "Use wildcards to make words.|\"BOX\"|Powerups can help in different|\"BOOM\"|", texts);
-			Assert.Equal("28", play.text("guiMain/guiPercentage"));
+			Assert.Equal("29", play.text("guiMain/guiPercentage"));
 			Assert.Equal(-20f, menuAt);
 			Assert.Contains("guiTutContinue: Continue", p.run("show"));
 			p.run("drag 100 0");

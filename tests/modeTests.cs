@@ -74,20 +74,20 @@ public class modeTests
 		}
 	}
 
-	// The percent is the cleared share of 490 plus one (held under 100); a board cleared to the
-	// word's last tile is 100, "You Did It!", the fireworks and the end screen.
+	// The percent is the cleared share of 490 plus one (held under 100); a board cleared down to
+	// one block is 100, "You Did It!", the fireworks and the end screen.
 	[Theory]
 	[InlineData("Clear")]
 	[InlineData("Chill")]
 	public void percentFollowsTheClearedShareAndAClearedBoardWins(string mode)
 	{
-		// Five layers less the CAT in the top row and its 8 grey neighbours, the last tile still
-		// counted: 235 of 490, 52% cleared.
+		// Five layers less the CAT in the top row and its 8 grey neighbours: 234 of 490 left, 52%
+		// cleared.
 		using (play p = playCat(mode, play.board('0', 5, "-1 4 -3 c", "0 4 -3 a", "1 4 -3 t"))) {
 			p.run("wait 2.5");
 			Assert.Equal("53", play.text("guiMain/guiPercentage"));
 		}
-		using (play p = playCat(mode, play.board('_', 0, "-1 4 -3 c", "0 4 -3 a", "1 4 -3 t"))) {
+		using (play p = playCat(mode, play.board('_', 0, "-1 4 -3 c", "0 4 -3 a", "1 4 -3 t", "3 0 3 0"))) {
 			p.run("wait 2");
 			Assert.Equal("100", play.text("guiMain/guiPercentage"));
 			Assert.Equal("You Did It!", play.text("menuGui/guiEndYourScore"));

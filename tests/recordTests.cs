@@ -83,10 +83,10 @@ public class recordTests
 	public void recordsRankByPercentThenPointsAndPanicByScoreThenWords()
 	{
 		using (play p = new play()) {
-			p.start("WordsClearLoad", "playTutorial=0", "resumeClearScore=1", "resumeClearPercent=10", "highPercentClear=12", "highScoreClear=1000", "saveStringClear=" + boxes(9));
+			p.start("WordsClearLoad", "playTutorial=0", "resumeClearScore=1", "resumeClearPercent=10", "highPercentClear=13", "highScoreClear=1000", "saveStringClear=" + boxes(9));
 			p.run("tap buttonResume", "wait 1");
 			box(p, 8, 5);
-			Assert.Equal("12", play.text("guiMain/guiPercentage"));
+			Assert.Equal("13", play.text("guiMain/guiPercentage"));
 			Assert.Equal(1000, saved.highScoreClear);
 			box(p, 7, 5);
 			Assert.Equal(79, saved.highScoreClear);
