@@ -35,6 +35,7 @@ namespace UnityEngine
 	public static class PlayerPrefs
 	{
 		static Dictionary<string, string> values;
+		static bool changed;
 
 		static Dictionary<string, string> Values()
 		{
@@ -49,27 +50,33 @@ namespace UnityEngine
 			return values;
 		}
 
-		internal static void Forget() { values = null; }
+		// What was set is written out, then read afresh from the file when next asked.
+		internal static void Forget()
+		{
+			Flush();
+			values = null;
+		}
 
 		public static bool HasKey(string key) { return Values().ContainsKey(key); }
-		public static int GetInt(string key) { return GetInt(key, 0); }
-		public static int GetInt(string key, int defaultValue)
+		public static int GetInt(string key)
 		{
 			int i;
 			string s;
-			return Values().TryGetValue(key, out s) && int.TryParse(s, out i) ? i : defaultValue;
+			return Values().TryGetValue(key, out s) && int.TryParse(s, out i) ? i : 0;
 		}
-		public static string GetString(string key) { return GetString(key, ""); }
-		public static string GetString(string key, string defaultValue)
+		public static string GetString(string key)
 		{
 			string s;
-			return Values().TryGetValue(key, out s) ? s : defaultValue;
+			return Values().TryGetValue(key, out s) ? s : "";
 		}
-		public static void SetInt(string key, int value) { Values()[key] = value.ToString(); Flush(); }
-		public static void SetString(string key, string value) { Values()[key] = value; Flush(); }
+		public static void SetInt(string key, int value) { Values()[key] = value.ToString(); changed = true; }
+		public static void SetString(string key, string value) { Values()[key] = value; changed = true; }
 
-		static void Flush()
+		// Called at the end of every frame: what was set in it goes to the file at once.
+		internal static void Flush()
 		{
+			if (!changed) return;
+			changed = false;
 			List<string> lines = new List<string>();
 			foreach (KeyValuePair<string, string> kv in Values()) lines.Add(kv.Key + "\t" + kv.Value);
 			File.WriteAllLines(Engine.PlayerPrefsPath, lines);
