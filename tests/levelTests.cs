@@ -21,9 +21,8 @@ public class levelTests
 	[Fact]
 	public void tapOnABlockReachesItThroughTheTouchManager()
 	{
-		using (play p = new play()) {
-			p.start("WordsChillLoad", "saveStringChill=" + play.board('0', 10, "0 9 -3 b"), "resumeChillScore=1");
-			p.run("tap buttonResume", "wait 1", "tap 0 9 -3");
+		using (play p = play.resumed("Chill", play.board('0', 10, "0 9 -3 b"), "resumeChillScore=1")) {
+			p.run("tap 0 9 -3");
 			Assert.Equal("B", play.text("guiMain/guiWord"));
 		}
 	}

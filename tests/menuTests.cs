@@ -62,9 +62,8 @@ public class menuTests
 			Assert.Equal("WordsTitle", Application.loadedLevelName);
 		}
 		// Near the end of a Chill run the surrender offer comes up; its button ends the game.
-		using (play p = new play()) {
-			p.start("WordsChillLoad", "playTutorial=0", "resumeChillScore=1", "resumeChillPercent=95", "saveStringChill=" + play.board('_', 0, "-1 0 -3 b", "0 0 -3 o", "1 0 -3 x", "3 0 3 0", "3 0 2 0"));
-			p.run("tap buttonResume", "wait 1", "tap -1 0 -3", "tap 0 0 -3", "tap 1 0 -3", "tap 1 0 -3", "wait 11.5");
+		using (play p = play.resumed("Chill", play.board('_', 0, "-1 0 -3 b", "0 0 -3 o", "1 0 -3 x", "3 0 3 0", "3 0 2 0"), "playTutorial=0", "resumeChillScore=1", "resumeChillPercent=95")) {
+			p.run("tap -1 0 -3", "tap 0 0 -3", "tap 1 0 -3", "tap 1 0 -3", "wait 11.5");
 			Assert.Equal(0f, GameObject.Find("cameraParent/surrenderParent").transform.localPosition.x);
 			p.run("tap surrenderYes", "wait 1");
 			Assert.Equal(20f, menuAt);

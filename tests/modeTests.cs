@@ -10,7 +10,7 @@ public class modeTests
 
 	static play playCat(string mode, string board, params string[] prefs)
 	{
-		play p = wordPlayTests.resumed(mode, board, prefs);
+		play p = play.resumed(mode, board, prefs);
 		p.run("tap -1 4 -3", "tap 0 4 -3", "tap 1 4 -3", "tap 1 4 -3");
 		return p;
 	}
@@ -60,7 +60,7 @@ public class modeTests
 	{
 		// At 95% the offer comes 15 s after a word is let go; CAT sits above the offer's button.
 		string board = play.board('0', 10, "-1 8 -3 c", "0 8 -3 a", "1 8 -3 t", "0 4 -3 e");
-		using (play p = wordPlayTests.resumed("Chill", board, "resumeChillPercent=95")) {
+		using (play p = play.resumed("Chill", board, "resumeChillPercent=95")) {
 			Transform offer = GameObject.Find("cameraParent/surrenderParent").transform;
 			p.run("tap -1 8 -3", "tap 3 0 -3", "wait 10.5");
 			Assert.Equal(0f, offer.localPosition.x);

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 
 // Drives the example's levels as a player does (host.run), with PlayerPrefs in a file of its own.
@@ -27,6 +28,14 @@ public class play : IDisposable
 		}
 		game.start(level);
 		return this;
+	}
+
+	// The mode's Load level on this board, resumed, its menu slid away.
+	public static play resumed(string mode, string board, params string[] prefs)
+	{
+		play p = new play().start("Words" + mode + "Load", prefs.Concat(new[] { "saveString" + mode + "=" + board }).ToArray());
+		p.run("tap buttonResume", "wait 1");
+		return p;
 	}
 
 	// Runs the command lines; returns what they printed.

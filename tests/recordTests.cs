@@ -22,9 +22,7 @@ public class recordTests
 	[Fact]
 	public void resumedChillRunHasTheSameBoardScoreAndPercent()
 	{
-		using (play p = new play()) {
-			p.start("WordsChillLoad", "playTutorial=0", "resumeChillScore=1", "resumeChillPercent=1", "saveStringChill=" + boxes(10));
-			p.run("tap buttonResume", "wait 1");
+		using (play p = play.resumed("Chill", boxes(10), "playTutorial=0", "resumeChillScore=1", "resumeChillPercent=1")) {
 			box(p, 9, 10);
 			string board = p.run("board"), percent = play.text("guiMain/guiPercentage");
 			Assert.Equal("40 pts", play.text("guiMain/guiScore"));
@@ -58,10 +56,8 @@ public class recordTests
 	[Fact]
 	public void winningChillWordSetsTheRecordsWithOnePopUpEachAndTheyOutliveTheRun()
 	{
-		using (play p = new play()) {
-			p.start("WordsChillLoad", "playTutorial=0", "resumeChillScore=1", "resumeChillPercent=99", "highPercentChill=99", "highScoreChill=30",
-				"bestWordChill=OX", "bestWordChillScore=20", "bestWordEver=OX", "bestWordEverScore=20", "saveStringChill=" + play.board('_', 0, "-1 0 -3 b", "0 0 -3 o", "1 0 -3 x"));
-			p.run("tap buttonResume", "wait 1");
+		using (play p = play.resumed("Chill", play.board('_', 0, "-1 0 -3 b", "0 0 -3 o", "1 0 -3 x"), "playTutorial=0", "resumeChillScore=1", "resumeChillPercent=99",
+				"highPercentChill=99", "highScoreChill=30", "bestWordChill=OX", "bestWordChillScore=20", "bestWordEver=OX", "bestWordEverScore=20")) {
 			box(p, 0, 0);
 			Assert.Equal(new int[] { 1, 1 }, pops(p, 8, "popHighScore", "popBestWord"));
 			string shown = p.run("show");
@@ -82,9 +78,7 @@ public class recordTests
 	[Fact]
 	public void recordsRankByPercentThenPointsAndPanicByScoreThenWords()
 	{
-		using (play p = new play()) {
-			p.start("WordsClearLoad", "playTutorial=0", "resumeClearScore=1", "resumeClearPercent=10", "highPercentClear=13", "highScoreClear=1000", "saveStringClear=" + boxes(9));
-			p.run("tap buttonResume", "wait 1");
+		using (play p = play.resumed("Clear", boxes(9), "playTutorial=0", "resumeClearScore=1", "resumeClearPercent=10", "highPercentClear=13", "highScoreClear=1000")) {
 			box(p, 8, 5);
 			Assert.Equal("13", play.text("guiMain/guiPercentage"));
 			Assert.Equal(1000, saved.highScoreClear);
@@ -93,9 +87,7 @@ public class recordTests
 			Assert.Equal(play.text("guiMain/guiPercentage"), saved.highPercentClear.ToString());
 		}
 		foreach (string words in new string[] { "5", "1" }) {
-			using (play p = new play()) {
-				p.start("WordsPanicLoad", "playTutorial=0", "resumePanicScore=" + (words == "5" ? 9 : 10), "resumePanicWordCount=" + words, "highScorePanic=49", "highWordCountPanic=1", "saveStringPanic=" + boxes(4));
-				p.run("tap buttonResume", "wait 1");
+			using (play p = play.resumed("Panic", boxes(4), "playTutorial=0", "resumePanicScore=" + (words == "5" ? 9 : 10), "resumePanicWordCount=" + words, "highScorePanic=49", "highWordCountPanic=1")) {
 				box(p, 3, 1);
 				Assert.Equal(words == "5" ? 1 : 2, saved.highWordCountPanic);
 				Assert.Equal(49, saved.highScorePanic);

@@ -1,4 +1,3 @@
-using System.Linq;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
@@ -7,14 +6,6 @@ using Xunit;
 // resumes its mode's save (play.board, keys from BlockManager.loadLegend).
 public class wordPlayTests
 {
-	// The mode's Load level on this board, resumed, its menu slid away.
-	public static play resumed(string mode, string board, params string[] prefs)
-	{
-		play p = new play().start("Words" + mode + "Load", prefs.Concat(new[] { "saveString" + mode + "=" + board }).ToArray());
-		p.run("tap buttonResume", "wait 1");
-		return p;
-	}
-
 	// Whether a line of the host's board starts with this: a cell ("x y z", its letter, its tag), or
 	// the count ("N blocks").
 	public static bool at(string board, string cell) { return Regex.IsMatch(board, "(?m)^" + Regex.Escape(cell) + "( |$)"); }
@@ -27,7 +18,7 @@ public class wordPlayTests
 	public void buildAWord()
 	{
 		// c-a share an edge, a-t and t-s a corner; e is out of reach; o stays a plain letter.
-		using (play p = resumed("Chill", play.board('_', 0, "-1 8 -3 c", "0 7 -3 a", "1 6 -2 t", "2 5 -1 s", "3 0 -3 e", "-3 0 3 o"))) {
+		using (play p = play.resumed("Chill", play.board('_', 0, "-1 8 -3 c", "0 7 -3 a", "1 6 -2 t", "2 5 -1 s", "3 0 -3 e", "-3 0 3 o"))) {
 			AudioSource wordSound = GameObject.Find("AudioManager/wordSound").audio;
 			p.run("tap -1 8 -3", "tap 0 7 -3");
 			Assert.False(wordSound.isPlaying);
@@ -58,7 +49,7 @@ public class wordPlayTests
 	{
 		// CAT in the front row, e and s on the a; a grey face on to the c, one edge on behind it.
 		string board = play.board('_', 0, "-3 0 -3 c", "-2 0 -3 a", "-1 0 -3 t", "-2 1 -3 e", "-2 2 -3 s", "-3 1 -3 0", "-3 1 -2 0", "3 0 3 o");
-		using (play p = resumed("Chill", board)) {
+		using (play p = play.resumed("Chill", board)) {
 			p.run("tap -3 0 -3", "tap -2 0 -3", "tap -1 0 -3", "tap -1 0 -3");
 			string first = p.run("board");
 			Assert.False(at(first, "-3 0 -3 C"));
@@ -98,7 +89,7 @@ public class wordPlayTests
 	{
 		string[] cell = cells.Split('|');
 		string special = cell[0].Substring(0, cell[0].LastIndexOf(' '));
-		using (play p = resumed("Chill", play.board('e', height, cell))) {
+		using (play p = play.resumed("Chill", play.board('e', height, cell))) {
 			string board = p.run("tap " + special, "tap " + special, "wait 3", "board");
 			foreach (string line in expected.Split('|')) Assert.True(at(board, line.TrimStart('!')) != line.StartsWith("!"), line);
 		}
@@ -111,7 +102,7 @@ public class wordPlayTests
 		// edge); x q z; all on greys, worth nothing.
 		string board = play.board('0', 10, "-1 9 -3 c", "0 9 -3 ?", "1 9 -3 t", "3 4 -3 <", "3 5 -3 a", "3 9 -3 a", "3 0 -3 a",
 			"-3 1 -3 @", "-3 0 -3 a", "-2 2 -3 a", "-3 5 -3 x", "-2 5 -3 q", "-1 5 -3 z");
-		using (play p = resumed("Chill", board)) {
+		using (play p = play.resumed("Chill", board)) {
 			p.run("tap 3 4 -3");
 			Assert.Equal("8 pts (1x)", play.text("guiMain/guiWordScore"));
 			p.run("tap 3 0 -3", "tap -3 1 -3");
