@@ -66,7 +66,7 @@ public class host {
 		return GameObject.Find("cameraParent/Main Camera").camera;
 	}
 
-	// Where a finger touches the object: its collider's centre as the main camera sees it.
+	// The object's collider's centre as the main camera sees it.
 	static Vector3 screenPoint (GameObject go) {
 		BoxCollider box = go.GetComponent<BoxCollider>();
 		if (box == null) {
@@ -77,6 +77,34 @@ public class host {
 
 	static bool onScreen (Vector3 p) {
 		return p.z > 0 && p.x >= 0 && p.y >= 0 && p.x <= Screen.width && p.y <= Screen.height;
+	}
+
+	// Whether a touch at this point reaches the object: touchManager's ray hits it first.
+	static bool reaches (GameObject go, Vector3 p) {
+		RaycastHit hit;
+		return Physics.Raycast(mainCamera().ScreenPointToRay(p), out hit, 100, (1 << 2) + (1 << 9) + (1 << 11) + (1 << 12) + (1 << 13)) && hit.collider.gameObject == go;
+	}
+
+	// Where a finger touches the object: its collider's centre as the main camera sees it when a
+	// touch there reaches it, else the point nearest that on an 8-pixel grid of the screen that
+	// does; false when none does.
+	static bool touchPoint (GameObject go, out Vector3 point) {
+		point = screenPoint(go);
+		if (onScreen(point) && reaches(go, point)) {
+			return true;
+		}
+		Vector3 centre = new Vector3(point.x, point.y, 0);
+		bool found = false;
+		for (int x = 0; x <= Screen.width; x += 8) {
+			for (int y = 0; y <= Screen.height; y += 8) {
+				Vector3 p = new Vector3(x, y, 0);
+				if ((!found || Vector3.Distance(p, centre) < Vector3.Distance(point, centre)) && reaches(go, p)) {
+					point = p;
+					found = true;
+				}
+			}
+		}
+		return found;
 	}
 
 	void tap (string name, TextWriter output) {
@@ -98,10 +126,10 @@ public class host {
 		output.WriteLine("no block at " + at);
 	}
 
-	// A finger's tap: down for one frame, up the next; whatever is in front at that point gets it.
+	// A finger's tap at the object's touch point: down for one frame, up the next.
 	void touch (GameObject go, string name, TextWriter output) {
-		Vector3 p = screenPoint(go);
-		if (!onScreen(p)) {
+		Vector3 p;
+		if (!touchPoint(go, out p)) {
 			output.WriteLine(name + " is not on screen");
 			return;
 		}

@@ -33,14 +33,20 @@ public class wordPlayTests
 			Assert.Equal("CA", word());
 			p.run("tap 3 0 -3");
 			Assert.Equal("", word());
-			p.run("tap -1 8 -3");
-			Assert.Equal("C", word());
-			p.run("tap walls");
+		}
+	}
+
+	[Fact]
+	public void wallsAndFloorResetTheWord()
+	{
+		// A full board hides the walls' and the floor's centres behind blocks beside the letter
+		// tapped first, so a tap aimed at the centre would grow the word.
+		using (play p = play.resumed("Chill", play.board('e', 10))) {
+			p.run("tap 0 4 -3", "tap walls");
 			Assert.Equal("", word());
-			p.run("drag 0 -2000", "tap -1 8 -3");
-			Assert.Equal("C", word());
-			p.run("tap floor");
+			p.run("drag 0 -2000", "tap 0 3 -3", "tap floor");
 			Assert.Equal("", word());
+			Assert.True(at(p.run("board"), "490 blocks"));
 		}
 	}
 
