@@ -107,29 +107,39 @@ public class host {
 		return found;
 	}
 
+	// Every active object of that name, in GameObject.Find's order (each found is put out of
+	// Find's way for the next, then all are put back), touched at the first that a touch reaches.
 	void tap (string name, TextWriter output) {
-		GameObject go = GameObject.Find(name);
-		if (go == null) {
+		List<GameObject> named = new List<GameObject>();
+		for (GameObject go = GameObject.Find(name); go != null; go = GameObject.Find(name)) {
+			named.Add(go);
+			go.active = false;
+		}
+		foreach (GameObject go in named) {
+			go.active = true;
+		}
+		if (named.Count == 0) {
 			output.WriteLine("no object named " + name);
 		} else {
-			touch(go, name, output);
+			touch(named, name, output);
 		}
 	}
 
 	void tapBlock (string at, TextWriter output) {
 		foreach (Transform t in blocks()) {
 			if (cell(t.position.x, t.position.y, t.position.z) == at) {
-				touch(t.gameObject, "the block at " + at, output);
+				touch(new List<GameObject> { t.gameObject }, "the block at " + at, output);
 				return;
 			}
 		}
 		output.WriteLine("no block at " + at);
 	}
 
-	// A finger's tap at the object's touch point: down for one frame, up the next.
-	void touch (GameObject go, string name, TextWriter output) {
-		Vector3 p;
-		if (!touchPoint(go, out p)) {
+	// A finger's tap at the touch point of the first object that has one: down for one frame, up
+	// the next.
+	void touch (List<GameObject> gos, string name, TextWriter output) {
+		Vector3 p = Vector3.zero;
+		if (!gos.Exists(go => touchPoint(go, out p))) {
 			output.WriteLine(name + " is not on screen");
 			return;
 		}

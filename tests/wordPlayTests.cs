@@ -44,6 +44,9 @@ public class wordPlayTests
 		using (play p = play.resumed("Chill", play.board('e', 10))) {
 			p.run("tap 0 4 -3", "tap walls");
 			Assert.Equal("", word());
+			// Once the view is turned, the first wall is out of it; another one takes the tap.
+			p.run("tap -3 9 -3", "drag 300 0", "wait 3", "tap walls");
+			Assert.Equal("", word());
 			p.run("drag 0 -2000", "tap 0 3 -3", "tap floor");
 			Assert.Equal("", word());
 			Assert.True(at(p.run("board"), "490 blocks"));
