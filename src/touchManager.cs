@@ -63,6 +63,7 @@ public class touchManager : MonoBehaviour {
 		if(Input.touchCount > 0){
 			if(Input.GetTouch(0).phase == TouchPhase.Began){
 				touchStartPos = Input.GetTouch(0).position;
+				VPTouch = touchStartPos;
 				ray = mainCamera.camera.ScreenPointToRay(Input.GetTouch(0).position);
 				if (Physics.Raycast (ray, out hit, 100, layerMask)) {
 					firstGO = hit.collider.gameObject;
@@ -90,8 +91,8 @@ public class touchManager : MonoBehaviour {
 				firstGO = null;
 			}
 			if((Input.GetTouch(0).phase == TouchPhase.Moved) && firstGO != null){
-				// VPTouch is still the previous frame's point here, so the distance uses a
-				// one-frame-old position.
+				// VPTouch is still the previous frame's point here (the touch-down point on the
+				// first Moved frame), so the distance uses a one-frame-old position.
 				if(Vector3.Distance(touchStartPos, VPTouch) > touchDistance){
 					isDragging = true;
 					if(Application.loadedLevelName == "WordsTitle"){

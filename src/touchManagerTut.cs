@@ -57,6 +57,7 @@ public class touchManagerTut : MonoBehaviour {
 		if(Input.touchCount > 0) {	
 			if(Input.GetTouch(0).phase == TouchPhase.Began) { // Finger has just touched screen
 				touchStartPos = Input.GetTouch(0).position;
+				VPTouch = touchStartPos;
 				ray = mainCamera.camera.ScreenPointToRay(Input.GetTouch(0).position); // Store finger tap position 
 				// The 100 unit cast range keeps far-off colliders from being selected.
 				if(Physics.Raycast(ray, out hit, 100, layerMask)) { // If finger successfully tapped on a block gameobject ...
@@ -88,8 +89,9 @@ public class touchManagerTut : MonoBehaviour {
 			
 			if(Input.GetTouch(0).phase == TouchPhase.Moved) { // Finger is being dragged across the screen ...
 				if(firstGO != null) { // If the earlier tap successfully connected to a block gameobject ...				
-					// VPTouch still holds last frame's position here, because it is updated only
-					// after this check, so the drag test lags one frame behind the finger.
+					// VPTouch still holds last frame's position here (the touch-down point on the
+					// first Moved frame), because it is updated only after this check, so the drag
+					// test lags one frame behind the finger.
 					if(Vector3.Distance(touchStartPos, VPTouch) > touchDistance) { // Determine if there is drag movement between touch down and up
 						isDragging = true;
 						if(Application.loadedLevelName == "WordsTitle") {

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -95,8 +96,11 @@ public class menuTests
 				if (step < 2) {
 					p.run("drag 100 0", "wait 1");
 					Assert.Equal(0f, rig.eulerAngles.y);
+					// A finger that moves a pixel before it lifts still takes the first letter.
+					p.nudge(word[0]);
+					Assert.Equal("B", play.text("guiMain/guiWord"));
 				}
-				foreach (string cell in word) p.run("tap " + cell);
+				foreach (string cell in word.Skip(step < 2 ? 1 : 0)) p.run("tap " + cell);
 				p.run("tap " + word[word.Length - 1], "wait 5");
 			}
 			Assert.Equal("Tap letters in sequence to find|\"BOX\"|Words destroy adjacent|\"BOX\"|Rotate the board by swiping.|\"LETTER\"|"

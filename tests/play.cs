@@ -46,6 +46,17 @@ public class play : IDisposable
 		return output.ToString();
 	}
 
+	// A tap on the block in this cell ("x y z") whose finger moves a pixel before it lifts.
+	public void nudge(string cell)
+	{
+		string[] c = cell.Split(' ');
+		Vector3 at = GameObject.Find("cameraParent/Main Camera").camera.WorldToScreenPoint(new Vector3(float.Parse(c[0]), float.Parse(c[1]) + 0.5f, float.Parse(c[2])));
+		Engine.Touch(TouchPhase.Began, at);
+		Engine.Touch(TouchPhase.Moved, at + Vector3.right);
+		Engine.Touch(TouchPhase.Ended, at + Vector3.right);
+		game.frames(3);
+	}
+
 	public static string text(string path) { return GameObject.Find(path).guiText.text; }
 
 	// A save string: every cell below height holds fill; then each "x y z key" (world x, z in -3..3).
