@@ -104,27 +104,34 @@ public class BlockManager : MonoBehaviour {
 					}
 					// The index is the rounded coordinates written one after another, e.g. (3, 1,
 					// 7) gives "317" and cell 317. A negative coordinate such as "3-17" fails to
-					// parse and maps to 700. Only indexes up to 697 are written.
+					// parse, or parses below 0 as "-317" does, and maps to 700. Only indexes up to
+					// 697 are written.
 					stringXYZ = stringX + stringY + stringZ;
-					if (int.TryParse(stringXYZ, out outInt)) { blockXYZ = int.Parse(stringXYZ); }
+					if (int.TryParse(stringXYZ, out outInt) && outInt >= 0) { blockXYZ = int.Parse(stringXYZ); }
 					else { blockXYZ = 700; }
 					savedKey = BL.savedKey;
 					if (thisMode == "Clear" && blockXYZ <= 697) {
 						// A cell already claimed means another block shares these coordinates, so
-						// this one is destroyed. Remove followed by Insert keeps the string length
-						// and every other index fixed only while savedKey is exactly one
-						// character.
+						// this one is destroyed and the cell keeps the first block's key. Remove
+						// followed by Insert keeps the string length and every other index fixed
+						// only while savedKey is exactly one character.
 						if (GameManager.instance.saveStringClear.Substring(blockXYZ, 1) != "_") { Destroy(blockParentChildren[b].gameObject); }
-						GameManager.instance.saveStringClear = GameManager.instance.saveStringClear.Remove(blockXYZ, 1);
-						GameManager.instance.saveStringClear = GameManager.instance.saveStringClear.Insert(blockXYZ, savedKey);
+						else {
+							GameManager.instance.saveStringClear = GameManager.instance.saveStringClear.Remove(blockXYZ, 1);
+							GameManager.instance.saveStringClear = GameManager.instance.saveStringClear.Insert(blockXYZ, savedKey);
+						}
 					} else if (thisMode == "Panic" && blockXYZ <= 697) {
 						if (GameManager.instance.saveStringPanic.Substring(blockXYZ, 1) != "_") { Destroy(blockParentChildren[b].gameObject); }
-						GameManager.instance.saveStringPanic = GameManager.instance.saveStringPanic.Remove(blockXYZ, 1);
-						GameManager.instance.saveStringPanic = GameManager.instance.saveStringPanic.Insert(blockXYZ, savedKey);
+						else {
+							GameManager.instance.saveStringPanic = GameManager.instance.saveStringPanic.Remove(blockXYZ, 1);
+							GameManager.instance.saveStringPanic = GameManager.instance.saveStringPanic.Insert(blockXYZ, savedKey);
+						}
 					} else if (thisMode == "Chill" && blockXYZ <= 697) {
 						if (GameManager.instance.saveStringChill.Substring(blockXYZ, 1) != "_") { Destroy(blockParentChildren[b].gameObject); }
-						GameManager.instance.saveStringChill = GameManager.instance.saveStringChill.Remove(blockXYZ, 1);
-						GameManager.instance.saveStringChill = GameManager.instance.saveStringChill.Insert(blockXYZ, savedKey);
+						else {
+							GameManager.instance.saveStringChill = GameManager.instance.saveStringChill.Remove(blockXYZ, 1);
+							GameManager.instance.saveStringChill = GameManager.instance.saveStringChill.Insert(blockXYZ, savedKey);
+						}
 					}
 				}
 				// Yields once per 50 blocks to spread the pass over several frames.

@@ -766,7 +766,11 @@ public class ClearManager : MonoBehaviour
 		else if(levelCount10 >= 1 || levelCount9 > 49)
 		{
 			TL.colorRampWait = 0.4f;
-			TL.scaleStep = 0;
+			
+			if(TL.scaleStep == -1)
+			{
+				TL.scaleStep = 0;
+			}
 		}
 		else
 		{

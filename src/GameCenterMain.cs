@@ -48,8 +48,9 @@ public class GameCenterMain : MonoBehaviour
 	private void playerAuthenticated()
 	{
 		// Packs the percentage and the score into one leaderboard value, with the percentage
-		// dominant and the score breaking ties. For example, 0.85 and 1234 give floor(850 + 12.34)
-		// = 862. This assumes highPercentClear is a fraction from 0 to 1.
+		// dominant and the score breaking ties. highPercentClear is a whole percent from 0 to 100,
+		// so 85 and 1234 give floor(85000 + 12.34) = 85012, and a score below 100000 never
+		// outweighs one percent.
 		clearPercent = Mathf.FloorToInt((GameManager.instance.highPercentClear * 1000) + (GameManager.instance.highScoreClear * 0.01f));
 		chillPercent = Mathf.FloorToInt((GameManager.instance.highPercentChill * 1000) + (GameManager.instance.highScoreChill * 0.01f));
 		

@@ -320,7 +320,9 @@ public class PanicManager : MonoBehaviour {
         } else if (levelCount9 >= 6) {
             TL.colorRampWait = 0.4f;
             
-            TL.scaleStep = 0;
+            if (TL.scaleStep == -1) {
+                TL.scaleStep = 0;
+            }
             
         } else {
             TL.colorRampWait = 0f;

@@ -987,7 +987,8 @@ public class block : MonoBehaviour {
 		else if (gameObject.tag == "blockOn")
 		{
 			// Tapping a letter already in the word cuts the word back to that letter. blocksPlayed
-			// is read for 16 slots, which matches the 16-letter cap checked below.
+			// is read for its 16 slots; slot 0 is unused, so the cap checked below stops a word at
+			// 15 letters.
 			for (int i = 0; i < 16; i++)
 			{
 				if (gameObject == WordManager.instance.blocksPlayed[i])
@@ -1001,7 +1002,7 @@ public class block : MonoBehaviour {
 		{
 			resetBlocks();
 		}
-		else if (WordManager.instance.growingWord.Length > 16)
+		else if (WordManager.instance.growingWord.Length >= 15)
 		{
 			resetBlocks();
 		}
@@ -1354,11 +1355,11 @@ public class block : MonoBehaviour {
 		transform.position = new Vector3(52f, 0f, 0f);
 		transform.parent = null;
 		
-		// A finished word tile explodes in the yellow word colour, and any other block in its own
-		// type colour.
-		if (gameObject.tag == "blockOn" || gameObject.tag == "blockLast")
+		// A finished word tile (tagged blockBlack once its word is played) explodes in the yellow
+		// word colour, and any other block in its own type colour.
+		if (gameObject.tag == "blockOn" || gameObject.tag == "blockLast" || gameObject.tag == "blockBlack")
 		{
-			spawnSplode(gameObject.tag, splodePos);
+			spawnSplode("blockOn", splodePos);
 		}
 		else
 		{

@@ -248,7 +248,7 @@ public class floor : MonoBehaviour {
       // Shuffles the children so the freeze order spread over frames carries no spatial pattern.
       int n = blockParentChildren.Length - 1;
 		while (n > 0) {
-			int r = Random.Range(0, n);
+			int r = Random.Range(0, n + 1);
 			GameObject tmp = blockParentChildren[n];
 			blockParentChildren[n] = blockParentChildren[r];
 			blockParentChildren[r] = tmp;
@@ -338,7 +338,7 @@ public class floor : MonoBehaviour {
       
       int n = blockParentChildren.Length - 1;
 		while (n > 0) {
-			int r = Random.Range(0, n);
+			int r = Random.Range(0, n + 1);
 			GameObject tmp = blockParentChildren[n];
 			blockParentChildren[n] = blockParentChildren[r];
 			blockParentChildren[r] = tmp;
