@@ -24,8 +24,8 @@ public class levelTests
 		using (play p = play.resumed("Chill", play.board('e', 10, "0 9 -3 b"), "resumeChillScore=1")) {
 			p.run("tap 0 9 -3");
 			Assert.Equal("B", play.text("guiMain/guiWord"));
-			// A finger that moves a pixel before it lifts still taps: on its first move, as after a
-			// drag that ended elsewhere.
+			// A finger that moves a pixel before it lifts still taps, before any drag as after one
+			// that ended elsewhere.
 			p.run("tap walls", "drag 1 0");
 			Assert.Equal("E", play.text("guiMain/guiWord"));
 			p.run("tap walls", "drag 300 0", "wait 3", "drag 1 0");
