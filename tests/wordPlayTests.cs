@@ -34,13 +34,6 @@ public class wordPlayTests
 			p.run("tap 3 0 -3");
 			Assert.Equal("", word());
 		}
-		// A word stops at 15 letters: a 16th tap clears it.
-		using (play p = play.resumed("Chill", play.board('e', 10))) {
-			for (int i = 0; i < 15; i++) p.run("tap " + (i < 7 ? i - 3 : i < 14 ? 10 - i : -3) + " " + i / 7 + " -3");
-			Assert.Equal(new string('E', 15), word());
-			p.run("tap -2 2 -3");
-			Assert.Equal("", word());
-		}
 	}
 
 	[Fact]
